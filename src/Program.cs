@@ -10,9 +10,9 @@ namespace DTGUpdateCatalogue
 {
     static class Program
     {
-        private const string XPATH_INSTALLEDPATH = "/ABBDTM500Config/InstalledPath";
+        internal const string XPATH_INSTALLEDPATH = "/ABBDTM500Config/InstalledPath";
         private const string REMOVEABLE_INSTALL_PATH = @"Library\FDT";
-        private const string XPATH_DTMVERSION = "/ABBDTM500Config/DTMVersion";
+        internal const string XPATH_DTMVERSION = "/ABBDTM500Config/DTMVersion";
 
         /// <summary>
         /// The main entry point for the application.

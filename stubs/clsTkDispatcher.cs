@@ -1,0 +1,20 @@
+// Stand-in for the FDT frame application's DTGFDTManagerNet assembly. The frame, a host program,
+// keeps the device catalogue; this stand-in only traces that the refresh was asked for.
+using System.Diagnostics;
+
+namespace DTGFDTManagerNet
+{
+    /// <summary>
+    /// Stand-in for the FDT frame's dispatcher.
+    /// </summary>
+    public class clsTkDispatcher
+    {
+        /// <summary>
+        /// Traces that the FDT frame's device catalogue was refreshed.
+        /// </summary>
+        public void RefreshDeviceCatalogue()
+        {
+            Trace.WriteLine("FDT frame stand-in: device catalogue refreshed");
+        }
+    }
+}
