@@ -16,7 +16,7 @@ namespace DTGUpdateCatalogue
         public static string configFilePath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "DTM500Config.xml");
 
         /// <summary>
-        /// Copies each file of Patch/DTMVersion under the install folder over the file of the same name in the install folder.
+        /// Copies the files of Patch/DTMVersion under the install folder into it, overwriting.
         /// </summary>
         public void RunDTM500Patch()
         {

@@ -1,5 +1,4 @@
-// Stand-in for the FDT frame application's DTGFDTManagerNet assembly. The frame, a host program,
-// keeps the device catalogue; this stand-in only traces that the refresh was asked for.
+// Stand-in for the FDT frame application's DTGFDTManagerNet assembly: it only traces the refresh.
 using System.Diagnostics;
 
 namespace DTGFDTManagerNet
