@@ -15,8 +15,12 @@ start 2.0
 check "InstalledPath is the executable's folder" '[ "$(value InstalledPath)" = "$dir" ]'
 check "DTMVersion is 2.0" '[ "$(value DTMVersion)" = 2.0 ]'
 check "the patch file is copied" '[ "$(cat "$dir/patch.txt" 2>/dev/null)" = patched ]'
+echo again > "$dir/Patch/2.0/patch.txt"
 start ""
 check "an empty version keeps the stored one" '[ "$(value DTMVersion)" = 2.0 ]'
+check "the patch overwrites a file it copied before" '[ "$(cat "$dir/patch.txt")" = again ]'
+start 3.0
+check "a version without a patch folder is no failure" '! grep -q "Exception ins" "$dir/out.txt"'
 
 # Job 3: the refresh runs even when the config update failed.
 copy; rm "$dir/DTM500Config.xml"
